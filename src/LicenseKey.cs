@@ -291,7 +291,7 @@ namespace iTextSharp.license
         [MethodImpl(MethodImplOptions.Synchronized)]
         public static void CheckLicense(LicenseKeyProduct product)
         {
-            if (XML == null) throw new LicenseKeyException("License file not loaded.", null);
+            if (XML.DocumentElement == null) throw new LicenseKeyException("License file not loaded.", null);
             try
             {
                 // Verify licensee's data

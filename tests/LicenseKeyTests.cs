@@ -94,4 +94,11 @@ public class LoadLicenseTests
         LicenseKeyProduct product = new LicenseKeyProduct("Tool", 5, new LicenseKeyProductFeature[0]);
         Assert.Equal(Corrupted, Assert.Throws<LicenseKeyException>(() => LicenseKey.CheckLicense(product)).Message);
     }
+
+    [Fact]
+    public void CheckLicenseAfterFailedLoadSaysNotLoaded()
+    {
+        Load("not xml");
+        Assert.Equal("License file not loaded.", Assert.Throws<LicenseKeyException>(() => LicenseKey.CheckLicense()).Message);
+    }
 }
